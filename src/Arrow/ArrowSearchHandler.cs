@@ -115,7 +115,7 @@ namespace SDKSupplier.Arrow
 
         private string GetUrl(string method)
         {
-            return string.Format(DomainUrl, ApiVersion, method)
+            return string.Format(Environment.GetEnvironmentVariable("ARROW_DOMAIN_URL") ?? DomainUrl, ApiVersion, method)
                    + string.Format("login={0}&apikey={1}", Login, AltiumApiKey);
         }
 
