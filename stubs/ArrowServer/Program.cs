@@ -27,7 +27,7 @@ namespace ArrowServer
         /// <summary>Starts answering on the port; stop it with the listener it returns.</summary>
         public static HttpListener Start(int port)
         {
-            var parts = JArray.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), "parts.json")));
+            var parts = JArray.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "parts.json")));
             var listener = new HttpListener();
             listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
             listener.Start();
