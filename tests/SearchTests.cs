@@ -49,7 +49,7 @@ namespace SDKSupplier.Tests
             handler.Listener = this;
         }
 
-        public void Report(uint handle, string report, object[] values)
+        void ISearchListener.Report(uint handle, string report, object[] values)
         {
             reports.Add(new KeyValuePair<string, object[]>(report, values));
         }
