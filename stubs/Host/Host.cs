@@ -1,6 +1,7 @@
 // Stand-in for the host CAD program's SDK (namespaces DXP, Altium.*, ProxyConfiguration), which is not rebuilt:
 // the plain types a supplier plug-in is loaded and shown through, so that the plug-in's code runs.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Windows.Forms;
@@ -78,7 +79,7 @@ namespace Altium.SDK.Basics
 
         public static void Write(string path, string section, string key, string value)
         {
-            var lines = File.Exists(path) ? new System.Collections.Generic.List<string>(File.ReadAllLines(path)) : new System.Collections.Generic.List<string>();
+            var lines = File.Exists(path) ? new List<string>(File.ReadAllLines(path)) : new List<string>();
             int at = lines.FindIndex(l => l.Trim().Equals("[" + section + "]", StringComparison.OrdinalIgnoreCase));
             if (at < 0)
             {
