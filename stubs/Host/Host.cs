@@ -68,11 +68,10 @@ namespace Altium.SDK.Basics
             string current = null;
             foreach (var line in (text ?? string.Empty).Split('\n'))
             {
-                var trimmed = line.Trim();
-                if (trimmed.StartsWith("[") && trimmed.EndsWith("]"))
-                    current = trimmed.Substring(1, trimmed.Length - 2).Trim();
-                else if (string.Equals(current, section, StringComparison.OrdinalIgnoreCase) && IsKey(trimmed, key))
-                    return trimmed.Substring(trimmed.IndexOf('=') + 1).Trim();
+                if (SectionOf(line) != null)
+                    current = SectionOf(line);
+                else if (string.Equals(current, section, StringComparison.OrdinalIgnoreCase) && IsKey(line, key))
+                    return line.Substring(line.IndexOf('=') + 1).Trim();
             }
             return defaultValue;
         }
@@ -80,14 +79,14 @@ namespace Altium.SDK.Basics
         public static void Write(string path, string section, string key, string value)
         {
             var lines = File.Exists(path) ? new List<string>(File.ReadAllLines(path)) : new List<string>();
-            int at = lines.FindIndex(l => l.Trim().Equals("[" + section + "]", StringComparison.OrdinalIgnoreCase));
+            int at = lines.FindIndex(l => string.Equals(SectionOf(l), section, StringComparison.OrdinalIgnoreCase));
             if (at < 0)
             {
                 lines.Add("[" + section + "]");
                 at = lines.Count - 1;
             }
             int end = at + 1;
-            while (end < lines.Count && !lines[end].TrimStart().StartsWith("[") && !IsKey(lines[end], key))
+            while (end < lines.Count && SectionOf(lines[end]) == null && !IsKey(lines[end], key))
                 end++;
             if (end < lines.Count && IsKey(lines[end], key))
                 lines[end] = key + "=" + value;
@@ -95,6 +94,13 @@ namespace Altium.SDK.Basics
                 lines.Insert(end, key + "=" + value);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllLines(path, lines);
+        }
+
+        /// <summary>The name of a "[Section]" line; null for any other line.</summary>
+        private static string SectionOf(string line)
+        {
+            var trimmed = line.Trim();
+            return trimmed.StartsWith("[") && trimmed.EndsWith("]") ? trimmed.Substring(1, trimmed.Length - 2).Trim() : null;
         }
 
         private static bool IsKey(string line, string key)
