@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using Altium.SDK.Interfaces;
 using SCH;
 using Xunit;
@@ -109,6 +110,27 @@ namespace SDKSupplier.Tests
             var notFound = Assert.Single(reports);
             Assert.Equal("SearchPartNotFound", notFound.Key);
             Assert.Equal(new object[] { "Arrow", "V00:0000_00000000" }, notFound.Value);
+        }
+
+        [Fact]
+        public void Search_SendsTheUserNameAndPasswordEnteredOnTheOptionsPage()
+        {
+            var supplier = Load();
+            var page = supplier.GetOptionsPage().Form;
+            page.Controls["textBoxUserName"].Text = "alice@example.com";
+            page.Controls["textBoxPassword"].Text = "pass+word";
+            page.GetStateControls();
+            var port = ArrowServerFixture.FreePort();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            UseServerOn(port);
+            var search = Task.Run(() => supplier.GetSearchHandler().SearchByKeyword("texas", 10, 0, null, null, null, 8));
+            var request = listener.GetContext();
+            request.Response.Close();
+            search.Wait();
+            listener.Stop();
+            Assert.Equal(new[] { "alice@example.com", "pass+word" }, new[] { request.Request.QueryString["login"], request.Request.QueryString["apikey"] });
         }
 
         [Fact]

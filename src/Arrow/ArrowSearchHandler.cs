@@ -116,7 +116,7 @@ namespace SDKSupplier.Arrow
         private string GetUrl(string method)
         {
             return string.Format(Environment.GetEnvironmentVariable("ARROW_DOMAIN_URL") ?? DomainUrl, ApiVersion, method)
-                   + string.Format("login={0}&apikey={1}", Login, AltiumApiKey);
+                   + string.Format("login={0}&apikey={1}", Uri.EscapeDataString(preferences.UserName ?? string.Empty), Uri.EscapeDataString(preferences.Password ?? string.Empty));
         }
 
         public string GetServerResponce(string uri)
