@@ -31,7 +31,8 @@ namespace SDKSupplier.Arrow
 
                 string res = GetServerResponce(uri);
                 var resultString = JsonConvert.DeserializeObject<ArrowJsonResult>(res);
-                if (resultString == null || resultString.itemserviceresult.data[0].PartList.Count == 0)
+                if (resultString == null || resultString.itemserviceresult == null || resultString.itemserviceresult.data == null || resultString.itemserviceresult.data.Count == 0
+                    || resultString.itemserviceresult.data[0] == null || resultString.itemserviceresult.data[0].PartList == null || resultString.itemserviceresult.data[0].PartList.Count == 0)
                 {
                     this.ReportSearchPartNotFound(this.SupplierName, argSupplierPartNumber, argHandle);
                     return null;
@@ -72,7 +73,7 @@ namespace SDKSupplier.Arrow
                 var resultString = JsonConvert.DeserializeObject<ArrowJsonResult>(res);
                
                 if (resultString == null || resultString.itemserviceresult == null || resultString.itemserviceresult.data == null
-                    || resultString.itemserviceresult.data[0] == null || resultString.itemserviceresult.data[0].PartList == null)
+                    || resultString.itemserviceresult.data.Count == 0 || resultString.itemserviceresult.data[0] == null || resultString.itemserviceresult.data[0].PartList == null)
                 {
                     this.ReportNoSearchResult(argHandle);
                     return null;
