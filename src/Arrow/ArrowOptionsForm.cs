@@ -93,11 +93,11 @@ namespace SDKSupplier.Arrow
 
         private void InitializeComponent()
         {
-            this.labelAPIKey = new LabelControl();
-            this.labelAPIKeyDesc = new LabelControl();
+            this.labelUserName = new LabelControl();
+            this.labelDescription = new LabelControl();
             this.comboBoxRegions = new ComboBoxEdit();
             this.labelCountry = new LabelControl();
-            this.label1 = new LabelControl();
+            this.labelPassword = new LabelControl();
             this.textBoxUserName = new TextEdit();
             this.textBoxPassword = new TextEdit();
 
@@ -106,32 +106,32 @@ namespace SDKSupplier.Arrow
             ((System.ComponentModel.ISupportInitialize)(this.textBoxPassword.Properties)).BeginInit();
             this.SuspendLayout();
             // 
-            // labelAPIKey
+            // labelUserName
             // 
-            this.labelAPIKey.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.labelUserName.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.labelAPIKey.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.labelAPIKey.Appearance.ForeColor = System.Drawing.Color.Black;
-            this.labelAPIKey.Location = new System.Drawing.Point(24, 58);
-            this.labelAPIKey.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
-            this.labelAPIKey.Name = "labelAPIKey";
-            this.labelAPIKey.Size = new System.Drawing.Size(52, 13);
-            this.labelAPIKey.TabIndex = 3;
-            this.labelAPIKey.Text = "User Name";
+            this.labelUserName.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.labelUserName.Appearance.ForeColor = System.Drawing.Color.Black;
+            this.labelUserName.Location = new System.Drawing.Point(24, 58);
+            this.labelUserName.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
+            this.labelUserName.Name = "labelUserName";
+            this.labelUserName.Size = new System.Drawing.Size(52, 13);
+            this.labelUserName.TabIndex = 3;
+            this.labelUserName.Text = "User Name";
 
 
             // 
-            // labelAPIKeyDesc
+            // labelDescription
             // 
-            this.labelAPIKeyDesc.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.labelAPIKeyDesc.Appearance.ForeColor = System.Drawing.Color.Black;
-            this.labelAPIKeyDesc.Location = new System.Drawing.Point(24, 32);
-            this.labelAPIKeyDesc.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
-            this.labelAPIKeyDesc.Name = "labelAPIKeyDesc";
-            this.labelAPIKeyDesc.Size = new System.Drawing.Size(224, 13);
-            this.labelAPIKeyDesc.TabIndex = 6;
-            this.labelAPIKeyDesc.Text = "Enter your MyArrow user name and password.";
+            this.labelDescription.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.labelDescription.Appearance.ForeColor = System.Drawing.Color.Black;
+            this.labelDescription.Location = new System.Drawing.Point(24, 32);
+            this.labelDescription.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
+            this.labelDescription.Name = "labelDescription";
+            this.labelDescription.Size = new System.Drawing.Size(224, 13);
+            this.labelDescription.TabIndex = 6;
+            this.labelDescription.Text = "Enter your MyArrow user name and password.";
             // 
             // comboBoxRegions
             // 
@@ -154,19 +154,19 @@ namespace SDKSupplier.Arrow
             this.labelCountry.TabIndex = 9;
             this.labelCountry.Text = "Please select a country (or region) to get products available to you.";
             // 
-            // label1
+            // labelPassword
             // 
-            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.labelPassword.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.label1.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.label1.Appearance.ForeColor = System.Drawing.Color.Black;
-            this.label1.Location = new System.Drawing.Point(24, 84);
-            this.label1.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(46, 13);
-            this.label1.TabIndex = 12;
-            this.label1.Text = "Password";
+            this.labelPassword.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.labelPassword.Appearance.ForeColor = System.Drawing.Color.Black;
+            this.labelPassword.Location = new System.Drawing.Point(24, 84);
+            this.labelPassword.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
+            this.labelPassword.Name = "labelPassword";
+            this.labelPassword.Size = new System.Drawing.Size(46, 13);
+            this.labelPassword.TabIndex = 12;
+            this.labelPassword.Text = "Password";
             // 
             // textBoxUserName
             // 
@@ -192,18 +192,18 @@ namespace SDKSupplier.Arrow
             this.ClientSize = new System.Drawing.Size(400, 233);
             this.Controls.Add(this.textBoxPassword);
             this.Controls.Add(this.textBoxUserName);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.labelPassword);
             this.Controls.Add(this.labelCountry);
             this.Controls.Add(this.comboBoxRegions);
-            this.Controls.Add(this.labelAPIKeyDesc);
-            this.Controls.Add(this.labelAPIKey);
+            this.Controls.Add(this.labelDescription);
+            this.Controls.Add(this.labelUserName);
             this.Name = "ArrowOptionsForm";
             this.Text = "ArrowOptionsForm";
-            this.Controls.SetChildIndex(this.labelAPIKey, 0);
-            this.Controls.SetChildIndex(this.labelAPIKeyDesc, 0);
+            this.Controls.SetChildIndex(this.labelUserName, 0);
+            this.Controls.SetChildIndex(this.labelDescription, 0);
             this.Controls.SetChildIndex(this.comboBoxRegions, 0);
             this.Controls.SetChildIndex(this.labelCountry, 0);
-            this.Controls.SetChildIndex(this.label1, 0);
+            this.Controls.SetChildIndex(this.labelPassword, 0);
             this.Controls.SetChildIndex(this.textBoxUserName, 0);
             this.Controls.SetChildIndex(this.textBoxPassword, 0);
             ((System.ComponentModel.ISupportInitialize)(this.comboBoxRegions.Properties)).EndInit();
@@ -217,11 +217,11 @@ namespace SDKSupplier.Arrow
 
        
 
-        private LabelControl labelAPIKey;
-        private LabelControl labelAPIKeyDesc;
+        private LabelControl labelUserName;
+        private LabelControl labelDescription;
         private ComboBoxEdit comboBoxRegions;
         private LabelControl labelCountry;
-        private LabelControl label1;
+        private LabelControl labelPassword;
         private TextEdit textBoxUserName;
         private TextEdit textBoxPassword;
     }
