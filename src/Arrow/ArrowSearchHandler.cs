@@ -30,15 +30,15 @@ namespace SDKSupplier.Arrow
                 uri += string.Format("&pkey={0}&rows=1", Uri.EscapeDataString(argSupplierPartNumber ?? string.Empty));
 
                 string res = GetServerResponce(uri);
-                var resultString = JsonConvert.DeserializeObject<ArrowJsonResult>(res);
-                if (resultString == null || resultString.itemserviceresult == null || resultString.itemserviceresult.data == null || resultString.itemserviceresult.data.Count == 0
-                    || resultString.itemserviceresult.data[0] == null || resultString.itemserviceresult.data[0].PartList == null || resultString.itemserviceresult.data[0].PartList.Count == 0)
+                var result = JsonConvert.DeserializeObject<ArrowJsonResult>(res);
+                if (result == null || result.itemserviceresult == null || result.itemserviceresult.data == null || result.itemserviceresult.data.Count == 0
+                    || result.itemserviceresult.data[0] == null || result.itemserviceresult.data[0].PartList == null || result.itemserviceresult.data[0].PartList.Count == 0)
                 {
                     this.ReportSearchPartNotFound(this.SupplierName, argSupplierPartNumber, argHandle);
                     return null;
                 }
 
-                var rel = new ArrowSourceRelationship(resultString.itemserviceresult.data[0].PartList[0]);
+                var rel = new ArrowSourceRelationship(result.itemserviceresult.data[0].PartList[0]);
 
                 ReportSearchResult(rel, argHandle);
                 ReportSearchCompleted(argHandle, true);
@@ -70,10 +70,10 @@ namespace SDKSupplier.Arrow
                 }
 
                 string res = GetServerResponce(uri);
-                var resultString = JsonConvert.DeserializeObject<ArrowJsonResult>(res);
+                var result = JsonConvert.DeserializeObject<ArrowJsonResult>(res);
                
-                if (resultString == null || resultString.itemserviceresult == null || resultString.itemserviceresult.data == null
-                    || resultString.itemserviceresult.data.Count == 0 || resultString.itemserviceresult.data[0] == null || resultString.itemserviceresult.data[0].PartList == null)
+                if (result == null || result.itemserviceresult == null || result.itemserviceresult.data == null
+                    || result.itemserviceresult.data.Count == 0 || result.itemserviceresult.data[0] == null || result.itemserviceresult.data[0].PartList == null)
                 {
                     this.ReportNoSearchResult(argHandle);
                     return null;
@@ -82,8 +82,8 @@ namespace SDKSupplier.Arrow
                 var searchResult = new SupplierSearchResults();
 
                 var statistics = new SupplierSearchStatistics(this.SupplierName);
-                statistics.SetState_RecordCount(resultString.itemserviceresult.transactionArea[0].responseSequence.totalItems);
-                statistics.SetState_SearchResultCount(resultString.itemserviceresult.data[0].PartList.Count);
+                statistics.SetState_RecordCount(result.itemserviceresult.transactionArea[0].responseSequence.totalItems);
+                statistics.SetState_SearchResultCount(result.itemserviceresult.data[0].PartList.Count);
                 searchResult.SetSearchStatistics(statistics);
                 if (IsSearchCanceled(argHandle))
                 {
@@ -92,9 +92,9 @@ namespace SDKSupplier.Arrow
                 }
                 this.ReportSearchStatistics(statistics, startTime, argHandle);
 
-                foreach (var source in resultString.itemserviceresult.data[0].PartList)
+                foreach (var part in result.itemserviceresult.data[0].PartList)
                 {
-                    var rel = new ArrowSourceRelationship(source);
+                    var rel = new ArrowSourceRelationship(part);
                     this.ReportSearchResult(rel, argHandle);
                     searchResult.Add(rel);
                 }
