@@ -134,21 +134,19 @@ namespace SDKSupplier.Arrow
             using (var newStream = req.GetRequestStream())
                 newStream.Write(buffer, 0, buffer.Length);
 
+            var response = (HttpWebResponse)req.GetResponse();
+            using (Stream data = response.GetResponseStream())
             {
-                var response = (HttpWebResponse)req.GetResponse();
-                using (Stream data = response.GetResponseStream())
+                string result = string.Empty;
+                if (data != null)
+                    result = new StreamReader(data).ReadToEnd();
+
+                if (response.StatusCode != HttpStatusCode.OK && response.StatusCode != HttpStatusCode.BadRequest)
                 {
-                    string result = string.Empty;
-                    if (data != null)
-                        result = (new StreamReader(data)).ReadToEnd();
-
-                    if (response.StatusCode != HttpStatusCode.OK && response.StatusCode != HttpStatusCode.BadRequest)
-                    {
-                        throw new Exception(string.Format("{0}\r\n{1}", response.StatusDescription, result));
-                    }
-
-                    return result;
+                    throw new Exception(string.Format("{0}\r\n{1}", response.StatusDescription, result));
                 }
+
+                return result;
             }
         }
     }
