@@ -37,17 +37,17 @@ namespace SDKSupplier.Arrow
             {
                 if (res.type.Equals("part_detail") && res.uri != null)
                 {
-                    var tmp = res.uri.Split('=');
-                    if (tmp.Length >= 2)
-                        this.SupplierPartNumber = tmp[1];
+                    var uriParts = res.uri.Split('=');
+                    if (uriParts.Length >= 2)
+                        this.SupplierPartNumber = uriParts[1];
                 }
             }
-            var mas = part.InvOrg;
-            if (mas != null && mas.sources != null && mas.sources.Count > 0)
+            var invOrg = part.InvOrg;
+            if (invOrg != null && invOrg.sources != null && invOrg.sources.Count > 0)
             {
-                Currency = mas.sources[0].currency;
+                Currency = invOrg.sources[0].currency;
                 Parameters.Add(new KeyValuePair<string, string>("ID", part.itemId.ToString()));
-                foreach (var item in mas.sources)
+                foreach (var item in invOrg.sources)
                 {
                     foreach (var sourcePart in item.sourceParts)
                     {
@@ -56,8 +56,7 @@ namespace SDKSupplier.Arrow
                             Availability.Add(new KeyValuePair<string, int>(availability.availabilityMessage, availability.fohQty));
                             QuantityOnHand += availability.fohQty;
                         }
-                        var packSize = sourcePart.packSize;
-                        Parameters.Add(new KeyValuePair<string, string>("Package Quantity", packSize.ToString()));
+                        Parameters.Add(new KeyValuePair<string, string>("Package Quantity", sourcePart.packSize.ToString()));
 
                         foreach (var resource in sourcePart.resources)
                         {
@@ -68,14 +67,9 @@ namespace SDKSupplier.Arrow
                         }
                         foreach (var pr in sourcePart.Prices.resaleList)
                         {
+                            if (pr.price > 0.0)
                             {
-                                if (pr.price > 0.0)
-                                {
-                                    var price = pr.price;
-                                    var minQty = pr.minQty;
-
-                                    Pricing.Add(new KeyValuePair<int, string>(minQty, price.ToString(CultureInfo.InvariantCulture)));
-                                }
+                                Pricing.Add(new KeyValuePair<int, string>(pr.minQty, pr.price.ToString(CultureInfo.InvariantCulture)));
                             }
                         }
                     }
