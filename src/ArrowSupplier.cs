@@ -29,7 +29,7 @@ namespace SDKSupplier
 
         protected override DXP.IOptionsPage GetOptionsPageImpl()
         {
-            return (DXP.IOptionsPage)new DXP.OptionsPage(new Arrow.ArrowOptionsForm(preferences, client));
+            return new DXP.OptionsPage(new Arrow.ArrowOptionsForm(preferences, client));
         }
 
         protected override void SetState_OptionsImpl(string argValue)

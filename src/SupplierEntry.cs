@@ -18,8 +18,7 @@ namespace SDKSupplier
             // Applies the host's visual style before the supplier and its controls are created, so
             // they pick up that style.
             Style.Init();
-            ArrowSupplier supplier = new ArrowSupplier("Arrow", client);
-            return supplier;
+            return new ArrowSupplier("Arrow", client);
         }
     }
 

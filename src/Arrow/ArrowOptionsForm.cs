@@ -73,8 +73,7 @@ namespace SDKSupplier.Arrow
         private void FillRegions()
         {
             this.comboBoxRegions.Properties.Items.Clear();
-            var list = this.preferences.GetAvailableRegions();
-            comboBoxRegions.Properties.Items.AddRange(list);
+            comboBoxRegions.Properties.Items.AddRange(this.preferences.GetAvailableRegions());
             this.comboBoxRegions.SelectedIndex = 0;
         }
 
