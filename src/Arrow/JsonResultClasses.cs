@@ -79,7 +79,7 @@ namespace SDKSupplier.Arrow
         public string availabilityMessage { get; set; }
     }
 
-    public class Resource2
+    public class SourcePartResource
     {
         public string type { get; set; }
         public string uri { get; set; }
@@ -90,7 +90,7 @@ namespace SDKSupplier.Arrow
         public int packSize { get; set; }
         public Prices Prices { get; set; }
         public List<Availability> Availability { get; set; }
-        public List<Resource2> resources { get; set; }
+        public List<SourcePartResource> resources { get; set; }
     }
 
     public class Source
