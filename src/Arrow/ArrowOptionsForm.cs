@@ -73,7 +73,8 @@ namespace SDKSupplier.Arrow
         private void FillRegions()
         {
             this.comboBoxRegions.Properties.Items.Clear();
-            comboBoxRegions.Properties.Items.AddRange(this.preferences.GetAvailableRegions());
+            var list = this.preferences.GetAvailableRegions();
+            comboBoxRegions.Properties.Items.AddRange(list);
             this.comboBoxRegions.SelectedIndex = 0;
         }
 
